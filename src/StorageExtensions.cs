@@ -35,7 +35,7 @@ namespace Dorvelia.Storage
                 var IBuffer = buffer.AsBuffer();
                 // 書込み前にストリームを先頭に設定
                 stream.Seek(0);
-                await stream.ReadAsync(IBuffer, (uint)stream.Size, InputStreamOptions.None);
+                IBuffer = await stream.ReadAsync(IBuffer, (uint)stream.Size, InputStreamOptions.None);
                 await fileStream.WriteAsync(IBuffer);
             }
 

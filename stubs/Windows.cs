@@ -52,7 +52,7 @@ namespace Windows.Storage.Streams
     {
         ulong Size { get; }
         void Seek(ulong position);
-        Task ReadAsync(byte[] buffer, uint count, InputStreamOptions options);
+        Task<byte[]> ReadAsync(byte[] buffer, uint count, InputStreamOptions options);
         Task WriteAsync(byte[] buffer);
     }
 
@@ -62,7 +62,7 @@ namespace Windows.Storage.Streams
 
         public void Seek(ulong position) => stream.Position = (long)position;
 
-        public Task ReadAsync(byte[] buffer, uint count, InputStreamOptions options) => stream.ReadExactlyAsync(buffer, 0, (int)count).AsTask();
+        public Task<byte[]> ReadAsync(byte[] buffer, uint count, InputStreamOptions options) => Task.FromResult(new BinaryReader(stream).ReadBytes((int)count));
 
         public Task WriteAsync(byte[] buffer) => stream.WriteAsync(buffer).AsTask();
 
@@ -74,7 +74,7 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 {
     public static class WindowsRuntimeBufferExtensions
     {
-        // A buffer here is the byte array itself.
+        // Buffers here are byte arrays.
         public static byte[] AsBuffer(this byte[] source) => source;
     }
 }

@@ -17,8 +17,7 @@ public class StorageExtensionsTests
         await folder.SaveFileAsync("a", AtEnd([1, 2, 3]));
 
         using var loaded = await folder.LoadFileAsync("a");
-        byte[] bytes = new byte[loaded.Size];
-        await loaded.ReadAsync(bytes, (uint)bytes.Length, InputStreamOptions.None);
+        byte[] bytes = await loaded.ReadAsync(new byte[loaded.Size], (uint)loaded.Size, InputStreamOptions.None);
         Assert.Equal([1, 2, 3], bytes);
         await Assert.ThrowsAsync<FileNotFoundException>(() => folder.LoadFileAsync("b"));
     }
