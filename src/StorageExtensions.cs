@@ -31,12 +31,11 @@ namespace Dorvelia.Storage
             {
                 // The whole source stream is copied through one in-memory buffer sized from
                 // stream.Size.
-                byte[] buffer = new byte[stream.Size];
-                var IBuffer = buffer.AsBuffer();
+                var buffer = new byte[stream.Size].AsBuffer();
                 // 書込み前にストリームを先頭に設定
                 stream.Seek(0);
-                IBuffer = await stream.ReadAsync(IBuffer, (uint)stream.Size, InputStreamOptions.None);
-                await fileStream.WriteAsync(IBuffer);
+                buffer = await stream.ReadAsync(buffer, (uint)stream.Size, InputStreamOptions.None);
+                await fileStream.WriteAsync(buffer);
             }
 
             return file;
